@@ -21,6 +21,7 @@ public class Enemy_Controller : MonoBehaviour
     public NavMeshAgent EnemySoldier_Nav;
     float EnemySpeed = 3.5f;
     RaycastHit hit;
+    IEnumerator patrol;
     
     // Use this for initialization
     void Start ()
@@ -44,9 +45,7 @@ public class Enemy_Controller : MonoBehaviour
                 Life = 40;
                 BulletDamage = 0.05f;
                 AnimSpeed = 1f;
-                // Takes the first object tagged Enemy_MuzzleFlash in the scene, not necessarily
-                // this soldier's own flash.
-                PistolMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+                PistolMuzzleFlash = OwnMuzzleFlash();
                 PistolMuzzleFlash.SetActive(false);
                 break;
             case 1:
@@ -79,7 +78,7 @@ public class Enemy_Controller : MonoBehaviour
                 BulletDamage = 0.1f;
                 AnimSpeed = 0.8f;
 
-                RifleMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+                RifleMuzzleFlash = OwnMuzzleFlash();
                 RifleMuzzleFlash.SetActive(false);
                 break;
             case 3:
@@ -95,7 +94,7 @@ public class Enemy_Controller : MonoBehaviour
                 Fire = 2f;
                 BulletDamage = 0.125f;
 
-                RifleMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+                RifleMuzzleFlash = OwnMuzzleFlash();
                 RifleMuzzleFlash.SetActive(false);
                 break;
             case 4:
@@ -111,7 +110,7 @@ public class Enemy_Controller : MonoBehaviour
                 BulletDamage = 0.15f;
                 AnimSpeed = 1.2f;
 
-                RifleMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+                RifleMuzzleFlash = OwnMuzzleFlash();
                 RifleMuzzleFlash.SetActive(false);
                 break;
         }
@@ -131,6 +130,17 @@ public class Enemy_Controller : MonoBehaviour
         Enemy_Anim.speed = 0.85f;
 	}
 
+    // The flash tagged Enemy_MuzzleFlash among this soldier's own active children.
+    GameObject OwnMuzzleFlash()
+    {
+        foreach (Transform child in GetComponentsInChildren<Transform>())
+        {
+            if (child.CompareTag("Enemy_MuzzleFlash"))
+                return child.gameObject;
+        }
+        return null;
+    }
+
     void Enemy_Texture()
     {
 
@@ -142,9 +152,9 @@ public class Enemy_Controller : MonoBehaviour
         {
             if (Alert)
             {
-                // StopCoroutine with a fresh Move() call does not match the running patrol
-                // instance, so MoveForward is also cleared here each step.
-                StopCoroutine(Move());
+                // Stops the running patrol; MoveForward is also cleared here each step.
+                if (patrol != null)
+                    StopCoroutine(patrol);
                 Enemy_Anim.SetBool("MoveForward", false);
                 switch (EnemyDestination)
                 {
@@ -223,7 +233,8 @@ public class Enemy_Controller : MonoBehaviour
     void MovementWalk_Controller()
     {
         MoveFro = true;
-        StartCoroutine(Move());
+        patrol = Move();
+        StartCoroutine(patrol);
     }
 
     /// <summary>
@@ -423,7 +434,7 @@ public class Enemy_Controller : MonoBehaviour
             BulletClone.tag = "EnemyBullet";
             BulletClone.transform.LookAt(PlayerBody.transform.position);
 
-            if (PlayerPrefs.GetInt("Sound", 1) == 1)
+            if (PlayerPrefs.GetString("Sound") != "yes")
                 gameObject.GetComponent<AudioSource>().PlayOneShot(EnemyFire[0]);
         }
         else
@@ -465,7 +476,7 @@ public class Enemy_Controller : MonoBehaviour
             BulletClone.tag = "EnemyBullet";
             BulletClone.transform.LookAt(PlayerBody.transform.position);
 
-            if (PlayerPrefs.GetInt("Sound", 1) == 1)
+            if (PlayerPrefs.GetString("Sound") != "yes")
                 gameObject.GetComponent<AudioSource>().PlayOneShot(EnemyFire[EnemyType]);
         }
         else
@@ -483,13 +494,12 @@ public class Enemy_Controller : MonoBehaviour
 
     public void Damage(int Damage)
     {
-        // Death is checked before subtracting, so the soldier dies on the first hit that lands
-        // after Life reaches zero or below.
+        // The hit that brings Life to zero or below kills.
         if(Life > 0)
         {
             Life -= Damage;
         }
-        else if(!DieCheck)
+        if(Life <= 0 && !DieCheck)
         {
             Die();
         }
@@ -518,7 +528,7 @@ public class Enemy_Controller : MonoBehaviour
         EnemySoldier_Nav.enabled = false;
         DestroyedBody.SetActive(false);
         Dead = true;
-        if (PlayerPrefs.GetInt("Sound", 1) == 1)
+        if (PlayerPrefs.GetString("Sound") != "yes")
             gameObject.GetComponent<AudioSource>().PlayOneShot(EnemyDie[Random.Range(0, 4)]);
 
         // Detaches the dead body's weapon so it stays in world space after the body changes.

@@ -41,8 +41,5 @@ public class MyPopup : MonoBehaviour
     public void closePopUp()
     {
         Destroy(this.gameObject);
-        // Destroy takes effect at frame end, so this still runs: every close, by either path,
-        // stores the policy as agreed.
-        PlayerPrefs.SetFloat("PolicyAgreed", 1);
     }
 }

@@ -41,8 +41,8 @@ public class vPunchingBag: MonoBehaviour
 
 
         #region  Release the bag after character dead
-        // Health of exactly zero does not release the bag.
-        if (character != null && joint != null && character.currentHealth < 0)
+        // Health of zero or below releases the bag.
+        if (character != null && joint != null && character.currentHealth <= 0)
         {
             // deactive blocker
             if (blocker != null)
