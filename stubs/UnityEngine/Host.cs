@@ -190,7 +190,7 @@ namespace UnityEngine
         // Copies an object with its children and components, inactive until the caller wakes it.
         internal static GameObject Copy(GameObject original)
         {
-            var copy = new GameObject(original.name) { activeSelf = false };
+            var copy = new GameObject(original.name) { tag = original.tag, activeSelf = false };
             copy.components.Clear();
             original.components.ForEach(c => copy.Attach(c.Clone()));
             copy.transform = (Transform)copy.components[0];
