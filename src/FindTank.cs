@@ -33,14 +33,14 @@ public class FindTank : MonoBehaviour {
 		if(!canAlert)
 			return;
 
-		if(enemy_base.activeInHierarchy && enemy_base != null)
+		if(enemy_base != null && enemy_base.activeInHierarchy)
 		{
 			arrow.transform.LookAt(enemy_base.transform);
 		}
 
 		// Once within 10 units the arrow is hidden; at exactly 10 units neither branch runs, so
 		// the button keeps its last state.
-		if(Vector3.Distance(arrow.transform.position, enemy_base.transform.position) < 10f){
+		if(enemy_base != null && Vector3.Distance(arrow.transform.position, enemy_base.transform.position) < 10f){
 			
 			if(!enableTank_btn.activeInHierarchy)
 				enableTank_btn.SetActive(true);
@@ -48,7 +48,7 @@ public class FindTank : MonoBehaviour {
 			arrow.gameObject.SetActive(false);
 		}
 
-		if(Vector3.Distance(arrow.transform.position, enemy_base.transform.position) > 10f)
+		if(enemy_base != null && Vector3.Distance(arrow.transform.position, enemy_base.transform.position) > 10f)
 		{
 			if(enableTank_btn.activeInHierarchy)
 				enableTank_btn.SetActive(false);

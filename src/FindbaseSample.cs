@@ -31,12 +31,12 @@ public class FindbaseSample : MonoBehaviour
 		if(!canAlert)
 			return;
 		
-		if(enemy_base.activeInHierarchy && enemy_base != null)
+		if(enemy_base != null && enemy_base.activeInHierarchy)
 		{
 			transform.LookAt(enemy_base.transform);
 		}
 		
-		if(Vector3.Distance(transform.position, enemy_base.transform.position) < 20f)
+		if(enemy_base != null && Vector3.Distance(transform.position, enemy_base.transform.position) < 20f)
 		{
 			// Cleared first so the trigger cannot fire twice, even though this object is
 			// deactivated right after.

@@ -39,7 +39,6 @@ public class GenericPopUp_ : MonoBehaviour
             PlayerPrefs.SetFloat("PolicyAgreed", 1);
         }
         Destroy(this.gameObject, 1f);
-        closePopUp();
     }
     public void closePopUp()
     {

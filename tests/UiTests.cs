@@ -28,7 +28,7 @@ public class UiTests
         var popup = PopUp<T>("PolicyYes", "True");
         Assert.Equal(new[] { "Policy", "Agree?", "Yes" }, new string[] { popup.title.text, popup.msg.text, popup.buttonText.text });
         popup.PopUpAction();
-        Host.RunFrames(1);
+        Host.RunSeconds(1);
         Assert.True((Component)popup == null);
         Assert.Equal(1f, PlayerPrefs.GetFloat("PolicyAgreed"));
         Assert.Equal(new[] { "PopUp plays popupSound", "PopUp plays clicked" }, Host.Log);
