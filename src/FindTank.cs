@@ -30,17 +30,17 @@ public class FindTank : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(!canAlert)
+		if(!canAlert || enemy_base == null)
 			return;
 
-		if(enemy_base != null && enemy_base.activeInHierarchy)
+		if(enemy_base.activeInHierarchy && enemy_base != null)
 		{
 			arrow.transform.LookAt(enemy_base.transform);
 		}
 
 		// Once within 10 units the arrow is hidden; at exactly 10 units neither branch runs, so
 		// the button keeps its last state.
-		if(enemy_base != null && Vector3.Distance(arrow.transform.position, enemy_base.transform.position) < 10f){
+		if(Vector3.Distance(arrow.transform.position, enemy_base.transform.position) < 10f){
 			
 			if(!enableTank_btn.activeInHierarchy)
 				enableTank_btn.SetActive(true);
@@ -48,7 +48,7 @@ public class FindTank : MonoBehaviour {
 			arrow.gameObject.SetActive(false);
 		}
 
-		if(enemy_base != null && Vector3.Distance(arrow.transform.position, enemy_base.transform.position) > 10f)
+		if(Vector3.Distance(arrow.transform.position, enemy_base.transform.position) > 10f)
 		{
 			if(enableTank_btn.activeInHierarchy)
 				enableTank_btn.SetActive(false);

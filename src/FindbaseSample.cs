@@ -28,15 +28,15 @@ public class FindbaseSample : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(!canAlert)
+		if(!canAlert || enemy_base == null)
 			return;
 		
-		if(enemy_base != null && enemy_base.activeInHierarchy)
+		if(enemy_base.activeInHierarchy && enemy_base != null)
 		{
 			transform.LookAt(enemy_base.transform);
 		}
 		
-		if(enemy_base != null && Vector3.Distance(transform.position, enemy_base.transform.position) < 20f)
+		if(Vector3.Distance(transform.position, enemy_base.transform.position) < 20f)
 		{
 			// Cleared first so the trigger cannot fire twice, even though this object is
 			// deactivated right after.
