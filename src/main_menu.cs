@@ -330,7 +330,7 @@ public class main_menu : MonoBehaviour
         }
         if (is_setting)
         {
-            GUI.DrawTexture(new Rect(0,0,1280,800), bg);
+            GUI.DrawTexture(new Rect(0,0,native_width,native_height), bg);
             GUI.DrawTexture(settings_bgR, settings_bg);
             if (GUI.Button(soundR, string.Empty, sound_btn))
             {
@@ -421,7 +421,7 @@ public class main_menu : MonoBehaviour
 
         if (is_mission_selection)
         {
-            GUI.DrawTexture(new Rect(0,0,1280,800), mission_selection_bg);
+            GUI.DrawTexture(new Rect(0,0,native_width,native_height), mission_selection_bg);
             GUI.DrawTexture(mission_selection_labelR, mission_selection_label);
             for (int i = 0; i < mission_selection_btnR.Length; i++)
             {
@@ -434,13 +434,13 @@ public class main_menu : MonoBehaviour
                         Debug.Log("Value of I " + i);
                         is_mission_selection = false;
                         is_level_selection = true;
-                        GameObject temi=GameObject.FindGameObjectWithTag("Admob");
-                        if ((temi != null))
+                        GameObject admob=GameObject.FindGameObjectWithTag("Admob");
+                        if ((admob != null))
                         {
                            print("calling Heyzap Ads ");
-                            temi.SendMessage("Display_Heyzap_Ads");
+                            admob.SendMessage("Display_Heyzap_Ads");
                         }
-                        else if ((temi == null))
+                        else if ((admob == null))
                         {
                             Debug.Log("NOT FOUND");
                         }
@@ -464,7 +464,7 @@ public class main_menu : MonoBehaviour
 
         if (is_level_selection)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), level_selection_bg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), level_selection_bg);
             GUI.DrawTexture(level_selection_titleR, level_selection_title);
             int selected = 1 + (selected_mission * 15);
             for (int i = 1; i <= 15; i++)
@@ -498,14 +498,14 @@ public class main_menu : MonoBehaviour
 
         if (is_shield_selection)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), bg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), bg);
             for (int i = 0; i < shield_count_array.Length; i++)
             {
                 if (GUI.Button(shield_btnR[i], string.Empty, shield_btn[i]))
                 {
                     Camera.main.SendMessage("Click");
                 }
-                GUI.Label(shield_btnR[i], (string)((shield_count_array[i]).ToString()), skin.customStyles[9]);
+                GUI.Label(shield_btnR[i], shield_count_array[i].ToString(), skin.customStyles[9]);
                 if (shield_count_array[i] <= 0)
                 {
                     if (GUI.Button(new Rect(shield_btnR[i].x, shield_btnR[i].y + 270, 250f, 60f), string.Empty, buy_btn))
@@ -539,7 +539,7 @@ public class main_menu : MonoBehaviour
 
         if (is_store_prompt)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), bg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), bg);
             GUI.DrawTexture(store_prompt_bgR, store_propmt_bg);
             if (GUI.Button(yes_btnR, string.Empty, yes_btn))
             {
@@ -563,9 +563,7 @@ public class main_menu : MonoBehaviour
             ads_obj.SendMessage("HideBanner");
         }
 
-        AsyncOperation async = Application.LoadLevelAsync("1");
-
-        yield return async;
+        yield return Application.LoadLevelAsync("1");
     }
     int[] shield_count_array;
 
@@ -619,10 +617,10 @@ public class main_menu : MonoBehaviour
         is_loading = true;
        
 
-        GameObject temi = GameObject.FindGameObjectWithTag("Admob");
-        if ((temi != null))
+        GameObject admob = GameObject.FindGameObjectWithTag("Admob");
+        if ((admob != null))
         {
-            temi.SendMessage("ShowInterstitial");
+            admob.SendMessage("ShowInterstitial");
             ads_obj.SendMessage("HideBanner");
         }
 
