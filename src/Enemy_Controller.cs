@@ -508,13 +508,11 @@ public class Enemy_Controller : MonoBehaviour
         // five hits empty it; 0.1 for 60 life types, ten hits.
         if (EnemyType == 0 || EnemyType == 1)
         {
-            RectTransform Life = EnemyLife.GetComponent<RectTransform>();
-            Life.localScale -= new Vector3(0.2f, 0, 0);
+            EnemyLife.GetComponent<RectTransform>().localScale -= new Vector3(0.2f, 0, 0);
         }
         else
         {
-            RectTransform Life = EnemyLife.GetComponent<RectTransform>();
-            Life.localScale -= new Vector3(0.1f, 0, 0);
+            EnemyLife.GetComponent<RectTransform>().localScale -= new Vector3(0.1f, 0, 0);
         }
     }
 
